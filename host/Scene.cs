@@ -236,6 +236,7 @@ public class Scene
         lockButton.LockedSprite = new Sprite("Locked");
         lockButton.UnlockedSprite = new Sprite("Unlocked");
         lockButton.LockImage = Picture("LockIcon", lockButton.transform, lockButton.UnlockedSprite);
+        Button("Lock", lockButton.gameObject, lockButton.DownState, lockButton.UpState);
         var fight = Panel("Fight", controls, 750, 0);
         Button("Fight", fight.gameObject, null, Rounds.FightPhazeStart);
 
@@ -446,7 +447,9 @@ public class Scene
         {
             if (part is TextMeshProUGUI text && text.text != "" && Visible(part.gameObject))
             {
-                screen.AppendLine(part.gameObject.name + ": " + text.text);
+                Color c = text.color;
+                string tint = c.r == 1 && c.g == 1 && c.b == 1 && c.a == 1 ? "" : $" (colour {c.r:0.##} {c.g:0.##} {c.b:0.##} {c.a:0.##})";
+                screen.AppendLine(part.gameObject.name + ": " + text.text + tint);
             }
             if (part is Image image && image.sprite != null && Visible(part.gameObject))
             {

@@ -73,10 +73,6 @@ namespace UnityEngine
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((field.Attributes & FieldAttributes.NotSerialized) != 0)
-                    {
-                        continue;
-                    }
                     object value = field.GetValue(from);
                     if (value is Array array)
                     {
@@ -196,8 +192,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        [NonSerialized] internal bool started;
-
         public static void print(object message)
         {
             Debug.Log(message);
@@ -209,6 +203,7 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<(GameObject target, float due)> Pending = new List<(GameObject, float)>();
+        static readonly HashSet<MonoBehaviour> Started = new HashSet<MonoBehaviour>();
         static readonly Dictionary<(Type, string), MethodInfo> Methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>Exceptions thrown by behaviours since the last Reset.</summary>
@@ -219,12 +214,12 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             List<MonoBehaviour> behaviours = GameObject.All.ToList().SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
-            foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started && b.gameObject.activeInHierarchy).ToList())
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => !Started.Contains(b) && b.gameObject.activeInHierarchy).ToList())
             {
-                behaviour.started = true;
+                Started.Add(behaviour);
                 Call(behaviour, "Start");
             }
-            foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started))
+            foreach (MonoBehaviour behaviour in behaviours.Where(Started.Contains))
             {
                 if (behaviour != null && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
                 {
@@ -239,6 +234,7 @@ namespace UnityEngine
                     entry.target.DestroyNow();
                 }
             }
+            Started.RemoveWhere(b => b == null);
         }
 
         /// <summary>Empties the world: every object, pending destroy and recorded error.</summary>
@@ -247,6 +243,7 @@ namespace UnityEngine
             GameObject.All.ToList().ForEach(o => o.destroyed = true);
             GameObject.All.Clear();
             Pending.Clear();
+            Started.Clear();
             Errors.Clear();
             Time.time = 0;
         }
