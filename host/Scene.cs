@@ -181,10 +181,17 @@ public class Scene
         Gameplay.ChessPack = new int[5];
         Gameplay.EnabledSlots = new bool[5];
         Gameplay.ExpLevels = (int[])ExpLevels.Clone();
-        foreach (string hud in new[] { "Hp", "Gold", "Level", "Exp", "Units", "Round", "Chance1", "Chance2", "Chance3", "Chance4", "Chance5" })
-        {
-            typeof(ChessGameplay).GetField("T_" + (hud == "Hp" ? "HP" : hud == "Units" ? "Chess" : hud)).SetValue(Gameplay, Text(hud, canvas));
-        }
+        Gameplay.T_HP = Text("Hp", canvas);
+        Gameplay.T_Gold = Text("Gold", canvas);
+        Gameplay.T_Level = Text("Level", canvas);
+        Gameplay.T_Exp = Text("Exp", canvas);
+        Gameplay.T_Chess = Text("Units", canvas);
+        Gameplay.T_Round = Text("Round", canvas);
+        Gameplay.T_Chance1 = Text("Chance1", canvas);
+        Gameplay.T_Chance2 = Text("Chance2", canvas);
+        Gameplay.T_Chance3 = Text("Chance3", canvas);
+        Gameplay.T_Chance4 = Text("Chance4", canvas);
+        Gameplay.T_Chance5 = Text("Chance5", canvas);
 
         Enemy.Data = Data;
         Enemy.Gameplay = Gameplay;
@@ -244,7 +251,7 @@ public class Scene
         var info = Panel("ChessInfo", canvas, 0, 9999, typeof(ChessPopVidget)).GetComponent<ChessPopVidget>();
         foreach (var field in typeof(ChessPopVidget).GetFields().Where(f => f.FieldType == typeof(TextMeshProUGUI)))
         {
-            field.SetValue(info, Text(field.Name.Substring(2), info.transform));
+            field.SetValue(info, Text("Info" + field.Name.Substring(2), info.transform));
         }
         info.Portrait = Picture("InfoPortrait", info.transform);
         info.ClassPic = Picture("ClassPic", info.transform);

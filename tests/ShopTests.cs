@@ -105,14 +105,14 @@ public class ShopTests : GameTest
         Field(50, 2, 3);
         S.Tap(2, 2);
         string screen = S.Show();
-        Assert.Contains("Name: Shadow Fiend", screen);
-        Assert.Contains("Hp: " + piece.Hp, screen);
-        Assert.Contains("RaceText: " + S.Data.RaceText[40], screen);
-        Assert.Contains("AbilityText: After 5s delay", screen);
+        Assert.Contains("InfoName: Shadow Fiend", screen);
+        Assert.Contains("InfoHp: " + piece.Hp, screen);
+        Assert.Contains("InfoRaceText: " + S.Data.RaceText[40], screen);
+        Assert.Contains("InfoAbilityText: After 5s delay", screen);
         // Two demons: the demon bonus is off, so no race icon; the warlock is alone.
         Assert.DoesNotContain("Effect0: [Race Demon]", screen);
         Assert.True(S.Click("Close"));
-        Assert.DoesNotContain("Name: Shadow Fiend", S.Show());
+        Assert.DoesNotContain("InfoName: Shadow Fiend", S.Show());
         Assert.False(S.Click("Close"));
 
         S.Sell(2, 3);
