@@ -26,7 +26,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             GameObject source = original as GameObject;
-            var map = new Dictionary<object, object>();
+            var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject copy = CloneTree(source, map);
             foreach (var pair in map.ToList())
             {
@@ -203,7 +203,7 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<(GameObject target, float due)> Pending = new List<(GameObject, float)>();
-        static readonly HashSet<MonoBehaviour> Started = new HashSet<MonoBehaviour>();
+        static readonly HashSet<MonoBehaviour> Started = new HashSet<MonoBehaviour>(ReferenceEqualityComparer.Instance);
         static readonly Dictionary<(Type, string), MethodInfo> Methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>Exceptions thrown by behaviours since the last Reset.</summary>
