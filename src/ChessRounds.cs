@@ -52,6 +52,8 @@ public class ChessRounds : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Space))
         {
+            // Skipping a fight stops its timer too, or it would end a later round by itself.
+            FightProcessing = false;
             NewRound();
         }
         

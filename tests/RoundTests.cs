@@ -41,6 +41,13 @@ public class RoundTests : GameTest
         S.Wait(3.1f);
         Assert.False(S.Rounds.FightProcessing);
         Assert.Equal(4, S.Rounds.CurrentRound);
+
+        // Space during a fight moves on, and the fight's timer ends no later round.
+        S.Click("Fight");
+        NextRound();
+        Assert.Equal(5, S.Rounds.CurrentRound);
+        S.Wait(61);
+        Assert.Equal(5, S.Rounds.CurrentRound);
     }
 
     [Fact]
