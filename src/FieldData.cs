@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -123,40 +124,26 @@ public class FieldData : MonoBehaviour
 
     void MergeChess(int Index, int Tier)
     {
-        int Found = 0;
-        int FirstRow = 0;
-        int FirstColumn = 0;
+        List<Vector2> Cells = new List<Vector2>();
         for (int i = 0; i < 7; i++)
         {
             for (int j = 0; j < 6; j++)
             {
-                if (Friends[i, j] && ArrayOfChess[i, j] == Index && Tiers[i, j] == Tier && Found < 3)
+                if (Friends[i, j] && ArrayOfChess[i, j] == Index && Tiers[i, j] == Tier && Cells.Count < 3)
                 {
-                    if (Found == 0)
-                    {
-                        FirstRow = i;
-                        FirstColumn = j;
-                    }
-                    Found++;
+                    Cells.Add(new Vector2(i, j));
                 }
             }
         }
-        if (Found < 3)
+        if (Cells.Count < 3)
         {
             return;
         }
-        for (int i = 0; i < 7; i++)
+        foreach (Vector2 Cell in Cells)
         {
-            for (int j = 0; j < 6; j++)
-            {
-                if (Friends[i, j] && ArrayOfChess[i, j] == Index && Tiers[i, j] == Tier && Found > 0)
-                {
-                    RemoveChess(i, j);
-                    Found--;
-                }
-            }
+            RemoveChess((int)Cell.x, (int)Cell.y);
         }
-        PlaceChess(Index, FirstRow, FirstColumn, Tier + 1, false);
+        PlaceChess(Index, (int)Cells[0].x, (int)Cells[0].y, Tier + 1, false);
     }
 
     void PlaceChess(int Index, int Row, int Column, int Tier, bool Enemy)

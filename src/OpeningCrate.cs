@@ -21,7 +21,8 @@ public class OpeningCrate : MonoBehaviour
             Destroy(gameObject);
             return;
         }
-        GetComponent<RectTransform>().anchoredPosition = new Vector2(Camera.main.WorldToScreenPoint(Target.position).x / canvas.localScale.x, Camera.main.WorldToScreenPoint(Target.position).y / canvas.localScale.x);
+        Vector3 Screen = Camera.main.WorldToScreenPoint(Target.position);
+        GetComponent<RectTransform>().anchoredPosition = new Vector2(Screen.x / canvas.localScale.x, Screen.y / canvas.localScale.x);
         Fill.localScale = new Vector3(prograess, 1f, 1f);
     }
 

@@ -20,7 +20,7 @@ namespace UnityEngine
     /// <summary>Looks straight down at the board: screen (x, y) is world (x / 100, 0, y / 100).</summary>
     public class Camera : Behaviour
     {
-        public static Camera main => Object.FindObjectsOfType<Camera>().Length > 0 ? Object.FindObjectsOfType<Camera>()[0] : null;
+        public static Camera main => System.Linq.Enumerable.FirstOrDefault(Object.FindObjectsOfType<Camera>());
 
         public Ray ScreenPointToRay(Vector3 point) => new Ray(new Vector3(point.x / 100f, 10f, point.y / 100f), new Vector3(0, -1, 0));
 
