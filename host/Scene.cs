@@ -391,10 +391,10 @@ public class Scene
         return shown.activeInHierarchy;
     }
 
-    /// <summary>Press, a frame, release; a hidden button takes no click.</summary>
+    /// <summary>Press, a frame, release; a hidden button, or one under a shown end window, takes no click.</summary>
     public bool Click(string name)
     {
-        if (!Buttons.TryGetValue(name, out var button) || !Visible(button.Button))
+        if (!Buttons.TryGetValue(name, out var button) || !Visible(button.Button) || Covered(button.Button))
         {
             return false;
         }
@@ -404,6 +404,21 @@ public class Scene
         Frame();
         return true;
     }
+
+    /// <summary>The Winner and Looser windows cover the screen in front of the controls.</summary>
+    bool Covered(GameObject button)
+    {
+        foreach (RectTransform window in GUI == null ? new RectTransform[0] : new[] { GUI.Winner, GUI.Looser })
+        {
+            if (Visible(window.gameObject) && !Within(button.transform, window))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    static bool Within(Transform part, Transform window) => part != null && (part == window || Within(part.parent, window));
 
     static void Handle(Action action)
     {

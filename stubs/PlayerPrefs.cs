@@ -10,7 +10,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         /// <summary>Where the values are kept; tests point it at a temporary file.</summary>
-        public static string Path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "AutoChess", "PlayerPrefs.txt");
+        public static string Path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "AutoChess", "PlayerPrefs.txt");
 
         static Dictionary<string, string> Load()
         {

@@ -65,7 +65,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void LosingAllHpShowsTheLoserWindowAndBeginsNoRound()
+    public void LosingAllHpShowsTheLoserWindowThatHoldsTheGame()
     {
         Game();
         S.Gameplay.Hp = 2;
@@ -76,6 +76,10 @@ public class RoundTests : GameTest
         Assert.Contains("LooserText: You lose!", screen);
         Assert.DoesNotContain("WinnerText", screen);
         Assert.DoesNotContain("BannerText", screen);
+        int hp = S.Gameplay.Hp;
+        Assert.False(S.Click("Fight"));
+        S.Wait(2.1f);
+        Assert.Equal(hp, S.Gameplay.Hp);
 
         Game();
         S.Enemy.Hp = 0;
