@@ -408,7 +408,11 @@ public class Scene
     /// <summary>The Winner and Looser windows cover the screen in front of the controls.</summary>
     bool Covered(GameObject button)
     {
-        foreach (RectTransform window in GUI == null ? new RectTransform[0] : new[] { GUI.Winner, GUI.Looser })
+        if (GUI == null)
+        {
+            return false;
+        }
+        foreach (RectTransform window in new[] { GUI.Winner, GUI.Looser })
         {
             if (Visible(window.gameObject) && !Within(button.transform, window))
             {

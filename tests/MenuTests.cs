@@ -18,25 +18,25 @@ public class MenuTests : GameTest
     [Fact]
     public void ChargesAndTheAllowanceResetAfter23Hours()
     {
-        string old = Convert.ToString(DateTime.Now.AddHours(-23.5));
-        PlayerPrefs.SetInt("AdCharges", 3);
-        PlayerPrefs.SetString("LastEnergyTime", old);
-        PlayerPrefs.SetString("LastLoginTime", old);
-        PlayerPrefs.SetInt("SweetsLeft", 0);
-        S = Scene.Build("menu");
-        S.Frame();
+        // Three charges used and no allowance left, at the given hours ago; then the menu opens.
+        void OpenMenuAfter(double hours)
+        {
+            string then = Convert.ToString(DateTime.Now.AddHours(-hours));
+            PlayerPrefs.SetInt("AdCharges", 3);
+            PlayerPrefs.SetString("LastEnergyTime", then);
+            PlayerPrefs.SetString("LastLoginTime", then);
+            PlayerPrefs.SetInt("SweetsLeft", 0);
+            S = Scene.Build("menu");
+            S.Frame();
+        }
+
+        OpenMenuAfter(23.5);
         Assert.Equal(0, PlayerPrefs.GetInt("AdCharges"));
         Assert.Equal(0, S.Ad.Charges);
         Assert.Equal(10, PlayerPrefs.GetInt("SweetsLeft"));
 
         // Within 23 hours both stay.
-        string recent = Convert.ToString(DateTime.Now.AddHours(-22));
-        PlayerPrefs.SetInt("AdCharges", 3);
-        PlayerPrefs.SetString("LastEnergyTime", recent);
-        PlayerPrefs.SetString("LastLoginTime", recent);
-        PlayerPrefs.SetInt("SweetsLeft", 0);
-        S = Scene.Build("menu");
-        S.Frame();
+        OpenMenuAfter(22);
         Assert.Equal(3, S.Ad.Charges);
         Assert.Equal(0, PlayerPrefs.GetInt("SweetsLeft"));
     }
