@@ -120,6 +120,7 @@ public class ArrowController : MonoBehaviour
                     Destroy(Field.Chess[(int)SourceID.x, (int)SourceID.y]);
                     Field.Chess[(int)SourceID.x, (int)SourceID.y] = null;
                     Field.ArrayOfChess[(int)SourceID.x, (int)SourceID.y] = 666;
+                    Field.Tiers[(int)SourceID.x, (int)SourceID.y] = 666;
                     Field.Friends[(int)SourceID.x, (int)SourceID.y] = false;
                     Field.CheckSlots();
                 }

@@ -28,7 +28,7 @@ public class ChessEnemyAI : MonoBehaviour
     public int[] ExtraChessTiers = new int[30];
     public int[] TempChessTiers = new int[40];
 
-    public int[] TempRating = new int[30];
+    public int[] TempRating = new int[40];
 
     public ChessData Data;
     public ChessGameplay Gameplay;
@@ -209,6 +209,11 @@ public class ChessEnemyAI : MonoBehaviour
             SpawnCreeps(Round);
         }
         if (Round == 25)
+        {
+            _CreateSlots = false;
+            SpawnCreeps(Round);
+        }
+        if (Round == 30)
         {
             _CreateSlots = false;
             SpawnCreeps(Round);
@@ -755,12 +760,12 @@ public class ChessEnemyAI : MonoBehaviour
 
     /// <summary>
     /// Sets Level to i where ExpLevels[i] &lt;= Exp &lt; ExpLevels[i+1]. Levels must be ascending.
-    /// Exp at or past the last entry reads beyond the array.
+    /// Exp at or past the last entry keeps the Level it had.
     /// </summary>
     public void AddExp(int _exp)
     {
         Exp += _exp;
-        for (int i = 0; i < ExpLevels.Length; i++)
+        for (int i = 0; i < ExpLevels.Length - 1; i++)
         {
             if (Exp >= ExpLevels[i] && Exp < ExpLevels[i + 1])
             {
@@ -771,13 +776,12 @@ public class ChessEnemyAI : MonoBehaviour
     }
 
     /// <summary>
-    /// Rolls 0–99 against the running tier totals for Level-1, so Level must be at least 1. A roll
-    /// of 0 matches no branch and stays at tier 1, index 0. Tier n indexes start at (n-1) × 20, so
-    /// each tier may hold up to 20 units.
+    /// Rolls 1–100 against the running tier totals for Level-1, so Level must be at least 1. Tier n
+    /// indexes start at (n-1) × 20, so each tier may hold up to 20 units.
     /// </summary>
     public int ChessIndexPlease()
     {
-        int ran = Random.Range(0, 100);
+        int ran = Random.Range(1, 101);
         int _Tier = 1;
         int Indexx = 0;
 

@@ -87,7 +87,7 @@ public class ChessGameplay : MonoBehaviour
     public void AddExp(int _Exp)
     {
         Exp += _Exp;
-        for (int i = 0; i < ExpLevels.Length; i++)
+        for (int i = 0; i < ExpLevels.Length - 1; i++)
         {
             if (Exp >= ExpLevels[i] && Exp < ExpLevels[i + 1])
             {
@@ -170,7 +170,7 @@ public class ChessGameplay : MonoBehaviour
     /// </summary>
     public int ChessIndexPlease()
     {
-        int ran = Random.Range(0, 100);
+        int ran = Random.Range(1, 101);
         int _Tier = 1;
         int Indexx = 0;
 

@@ -122,8 +122,8 @@ public class ChessLogic : MonoBehaviour {
         // Armour becomes a percentage reduction that flattens out as armour grows, floored to a
         // whole number. With Armor 10 it is 0.52 / (0.9 + 0.48) = 0.3768, giving 37. With Armor 0
         // it is 0. Negative armour (for example from the undead bonus) gives a negative value,
-        // which makes GetDamage deal more than the raw hit.
-        PhysResist = Mathf.FloorToInt(0.052f * Armor / (0.9f + 0.048f * Armor) * 100);
+        // never below -109, which makes GetDamage deal more than the raw hit.
+        PhysResist = Mathf.FloorToInt(0.052f * Armor / (0.9f + 0.048f * Mathf.Abs(Armor)) * 100);
       
         if (FightPhaze==true)
         {
@@ -228,11 +228,10 @@ public class ChessLogic : MonoBehaviour {
             {
                 int x = 0;
                 int y = 0;
-                // Offsets that fall off the board are clamped onto the edge. This means the same
-                // edge square can be visited several times and recorded more than once in
-                // CoorsList.
-                x = Mathf.Clamp((int)(Coordinates.x + a), 0, 5);
-                y = Mathf.Clamp((int)(Coordinates.y + b), 0, 5);
+                // Offsets that fall off the board are skipped, so no square is recorded twice.
+                x = (int)(Coordinates.x + a);
+                y = (int)(Coordinates.y + b);
+                if (x < 0 || x > 5 || y < 0 || y > 5) continue;
 
                 if (Enemy == false)
                 {

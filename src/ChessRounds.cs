@@ -39,8 +39,8 @@ public class ChessRounds : MonoBehaviour
     public bool CheckIfNotNeutral()
     {
         bool NotNeutral = true;
-        // Rounds 1, 2, 3, 10, 15, 20 and 25 return false.
-        if (CurrentRound == 1 || CurrentRound == 2 || CurrentRound == 3 || CurrentRound == 10 || CurrentRound == 15 || CurrentRound == 20 || CurrentRound == 25)
+        // Rounds 1, 2, 3, 10, 15, 20, 25 and 30 return false.
+        if (CurrentRound == 1 || CurrentRound == 2 || CurrentRound == 3 || CurrentRound == 10 || CurrentRound == 15 || CurrentRound == 20 || CurrentRound == 25 || CurrentRound == 30)
         {
             NotNeutral = false;
         }

@@ -87,6 +87,7 @@ namespace UnityEngine
         public static float Max(float a, float b) => Math.Max(a, b);
         public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
+        public static int Abs(int value) => Math.Abs(value);
     }
 
     public static class Random

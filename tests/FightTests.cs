@@ -98,7 +98,7 @@ public class FightTests : GameTest
         NextRound();
         NextRound();
         ChessEnemyAI ai = S.Enemy;
-        ai.ExtraChess[0] = ai.ExtraChess[1] = ai.ExtraChess[2] = 0;
+        ai.ExtraChess[0] = ai.ExtraChess[1] = ai.ExtraChess[2] = 9;
         ai.ExtraChessTiers[0] = ai.ExtraChessTiers[1] = ai.ExtraChessTiers[2] = 1;
         int gold = ai.Gold + ai.Gold / 10 + 2;
         int pool = S.Gameplay.ChessPool.Sum();
@@ -109,12 +109,37 @@ public class FightTests : GameTest
 
         int[] all = ai.FieldChess.Concat(ai.ExtraChess).ToArray();
         int[] tiers = ai.FieldChessTiers.Concat(ai.ExtraChessTiers).ToArray();
-        Assert.Contains(Enumerable.Range(0, all.Length), i => all[i] == 0 && tiers[i] == 2);
-        Assert.DoesNotContain(Enumerable.Range(0, all.Length), i => all[i] == 0 && tiers[i] == 1);
+        Assert.Contains(Enumerable.Range(0, all.Length), i => all[i] == 9 && tiers[i] == 2);
+        Assert.DoesNotContain(Enumerable.Range(0, all.Length), i => all[i] == 9 && tiers[i] == 1);
 
         ChessLogic[] fielded = Enumerable.Range(3, 3).SelectMany(r => Enumerable.Range(0, 6).Select(c => At(r, c))).Where(p => p != null).ToArray();
         Assert.InRange(fielded.Length, 1, ai.Level);
         Assert.All(fielded, p => Assert.True(p.Enemy));
         Assert.All(fielded, p => Assert.Equal(p.Ranged ? 4 : 3, (int)p.Coordinates.x));
+
+        // A bench of more than twenty units is rated to its last slot.
+        for (int i = 0; i < 24; i++)
+        {
+            ai.ExtraChess[i] = i % 12;
+            ai.ExtraChessTiers[i] = 1;
+        }
+        ai.ExtraChess[24] = 80;
+        ai.ExtraChessTiers[24] = 3;
+        NextRound();
+        Assert.Contains(80, ai.FieldChess);
+    }
+
+    [Fact]
+    public void ARangedPieceOnTheEdgeTargetsTwoCellsAway()
+    {
+        Game();
+        ChessLogic archer = Field(1, 2, 0);
+        foreach ((int row, int column) in new[] { (0, 0), (4, 0), (0, 1), (4, 1), (1, 2), (2, 2) })
+        {
+            S.Field.CreateEnemyByIndex(120, row, column, 1);
+        }
+        S.Click("Fight");
+        Assert.True(archer.Targeted);
+        Assert.Equal(2, Vector2.Distance(archer.Coordinates, archer.Target.Coordinates));
     }
 }

@@ -38,6 +38,14 @@ public class RuleTests : GameTest
         rat.Hp = rat.MaxHp;
         rat.GetMagicDamage(101);
         Assert.Equal(rat.MaxHp - 50, rat.Hp);
+
+        // Negative armour adds damage, less than the raw hit again.
+        rat.BlockChance = 0;
+        rat.Armor = -13;
+        S.Frame();
+        rat.Hp = rat.MaxHp;
+        rat.GetDamage(100);
+        Assert.Equal(rat.MaxHp - 145, rat.Hp);
     }
 
     [Fact]

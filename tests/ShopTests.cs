@@ -57,6 +57,18 @@ public class ShopTests : GameTest
         S.Click("AddExp");
         Assert.Equal(4, S.Gameplay.Gold);
         Assert.Equal(5, S.Gameplay.Exp);
+
+        // Past the last threshold both sides keep the top level.
+        int top = S.Gameplay.ExpLevels.Length - 2;
+        S.Gameplay.Exp = S.Gameplay.ExpLevels[^1] - 5;
+        S.Gameplay.Gold = 10;
+        S.Click("AddExp");
+        S.Click("AddExp");
+        Assert.Equal(top, S.Gameplay.Level);
+        S.Enemy.Exp = S.Enemy.ExpLevels[^1] - 5;
+        S.Enemy.TimeToLevelUp();
+        S.Enemy.TimeToLevelUp();
+        Assert.Equal(top, S.Enemy.Level);
     }
 
     [Fact]
