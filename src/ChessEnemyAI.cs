@@ -174,52 +174,52 @@ public class ChessEnemyAI : MonoBehaviour
         ChooseWhatToPlace();
         ChooseWhereToPlace();
 
-        bool _CreateSlots = true;
+        bool SpawnArmy = true;
 
         // Creep rounds skip spawning the player-like army, yet the buying and placing above still
         // ran.
         if (Round == 1)
         {
-            _CreateSlots = false;
+            SpawnArmy = false;
             SpawnCreeps(Round);
         }
         if (Round == 2)
         {
-            _CreateSlots = false;
+            SpawnArmy = false;
             SpawnCreeps(Round);
         }
         if (Round == 3)
         {
-            _CreateSlots = false;
+            SpawnArmy = false;
             SpawnCreeps(Round);
         }
         if (Round == 10)
         {
-            _CreateSlots = false;
+            SpawnArmy = false;
             SpawnCreeps(Round);
         }
         if (Round == 15)
         {
-            _CreateSlots = false;
+            SpawnArmy = false;
             SpawnCreeps(Round);
         }
         if (Round == 20)
         {
-            _CreateSlots = false;
+            SpawnArmy = false;
             SpawnCreeps(Round);
         }
         if (Round == 25)
         {
-            _CreateSlots = false;
+            SpawnArmy = false;
             SpawnCreeps(Round);
         }
         if (Round == 30)
         {
-            _CreateSlots = false;
+            SpawnArmy = false;
             SpawnCreeps(Round);
         }
         // Bonuses are checked only when the army is actually spawned.
-        if (_CreateSlots)
+        if (SpawnArmy)
         {
             CreateFieldChess();
             Bonuses.CheckStuff();
@@ -781,47 +781,47 @@ public class ChessEnemyAI : MonoBehaviour
     /// </summary>
     public int ChessIndexPlease()
     {
-        int ran = Random.Range(1, 101);
+        int Roll = Random.Range(1, 101);
         int _Tier = 1;
-        int Indexx = 0;
+        int Index = 0;
 
-        if (ran > 0 && ran <= Tier1Chance[Level - 1])
+        if (Roll > 0 && Roll <= Tier1Chance[Level - 1])
         {
             _Tier = 1;
-            Indexx = Random.Range(0, ChessOfTiersNums[_Tier - 1]);
+            Index = Random.Range(0, ChessOfTiersNums[_Tier - 1]);
         }
 
-        if (ran > Tier1Chance[Level - 1] && ran <= Tier2Chance[Level - 1])
+        if (Roll > Tier1Chance[Level - 1] && Roll <= Tier2Chance[Level - 1])
         {
             _Tier = 2;
-            Indexx = 20 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
+            Index = 20 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
         }
 
-        if (ran > Tier2Chance[Level - 1] && ran <= Tier3Chance[Level - 1])
+        if (Roll > Tier2Chance[Level - 1] && Roll <= Tier3Chance[Level - 1])
         {
             _Tier = 3;
-            Indexx = 40 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
+            Index = 40 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
         }
 
-        if (ran > Tier3Chance[Level - 1] && ran <= Tier4Chance[Level - 1])
+        if (Roll > Tier3Chance[Level - 1] && Roll <= Tier4Chance[Level - 1])
         {
             _Tier = 4;
-            Indexx = 60 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
+            Index = 60 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
         }
 
-        if (ran > Tier4Chance[Level - 1] && ran <= 100)
+        if (Roll > Tier4Chance[Level - 1] && Roll <= 100)
         {
             _Tier = 5;
-            Indexx = 80 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
+            Index = 80 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
         }
 
         // Retries by recursion until the pool check passes, so an empty pool keeps rolling.
-        if (!CheckPool(Indexx))
+        if (!CheckPool(Index))
         {
-            Indexx = ChessIndexPlease();
+            Index = ChessIndexPlease();
         }
 
-        return Indexx;
+        return Index;
     }
 
     /// <summary>
@@ -830,16 +830,16 @@ public class ChessEnemyAI : MonoBehaviour
     /// </summary>
     bool CheckPool(int _Index)
     {
-        bool Chess = true;
+        bool Passes = true;
         float Dice = Random.Range(0f, 1f);
         float Value = ((float)Gameplay.ChessPool[_Index] / (float)Gameplay.ChessPoolMax[_Index]);
         
         if (Dice < Value)
         {
-            Chess = true;
+            Passes = true;
         }
-        else Chess = false;
+        else Passes = false;
 
-        return Chess;
+        return Passes;
     }
 }

@@ -170,60 +170,60 @@ public class ChessGameplay : MonoBehaviour
     /// </summary>
     public int ChessIndexPlease()
     {
-        int ran = Random.Range(1, 101);
+        int Roll = Random.Range(1, 101);
         int _Tier = 1;
-        int Indexx = 0;
+        int Index = 0;
 
-        if (ran > 0 && ran <= Tier1Chance[Level - 1])
+        if (Roll > 0 && Roll <= Tier1Chance[Level - 1])
         {
             _Tier = 1;
-            Indexx = Random.Range(0, ChessOfTiersNums[_Tier - 1]);
+            Index = Random.Range(0, ChessOfTiersNums[_Tier - 1]);
         }
 
-        if (ran > Tier1Chance[Level - 1] && ran <= Tier2Chance[Level - 1])
+        if (Roll > Tier1Chance[Level - 1] && Roll <= Tier2Chance[Level - 1])
         {
             _Tier = 2;
-            Indexx = 20 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
+            Index = 20 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
         }
 
-        if (ran > Tier2Chance[Level - 1] && ran <= Tier3Chance[Level - 1])
+        if (Roll > Tier2Chance[Level - 1] && Roll <= Tier3Chance[Level - 1])
         {
             _Tier = 3;
-            Indexx = 40 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
+            Index = 40 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
         }
 
-        if (ran > Tier3Chance[Level - 1] && ran <= Tier4Chance[Level - 1])
+        if (Roll > Tier3Chance[Level - 1] && Roll <= Tier4Chance[Level - 1])
         {
             _Tier = 4;
-            Indexx = 60 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
+            Index = 60 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
         }
 
-        if (ran > Tier4Chance[Level - 1] && ran <= 100)
+        if (Roll > Tier4Chance[Level - 1] && Roll <= 100)
         {
             _Tier = 5;
-            Indexx = 80 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
+            Index = 80 + Random.Range(0, ChessOfTiersNums[_Tier - 1]);
         }
 
-        if (!CheckPool(Indexx))
+        if (!CheckPool(Index))
         {
-            Indexx = ChessIndexPlease();
+            Index = ChessIndexPlease();
         }
 
-        return Indexx;
+        return Index;
     }
     
     bool CheckPool(int _Index)
     {
-        bool Chess = true;
+        bool Passes = true;
         float Dice = Random.Range(0f, 1f);
         float Value = ((float)ChessPool[_Index] / (float)ChessPoolMax[_Index]);
         if (Dice < Value)
         {
-            Chess = true;
+            Passes = true;
         }
-        else Chess = false;
+        else Passes = false;
 
-        return Chess;
+        return Passes;
     }
 
 

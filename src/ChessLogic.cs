@@ -1226,32 +1226,32 @@ public class ChessLogic : MonoBehaviour {
     /// </summary>
     public void UpdateBonuses()
     {
-        int DamageBonus =0;
-        int DamageBonus2 = 0;
-        int DamageBonus3 = 0;
+        int HunterDamageBonus =0;
+        int BeastDamageBonus = 0;
+        int DemonDamageBonus = 0;
 
         
 
         int ArmorBonus = 0;
         int HealthBonus = 0;
-        int Damage2Bonus = 0;
+        int HumanDamageBonus = 0;
 
 
         if(BeastBonus1 ==true)
         {
             // Beast, Undead, Human, Warlock, Naga and Mage bonuses do not check Race or Class, so
             // they apply to every piece whose flag is set.
-            DamageBonus2 = Mathf.FloorToInt(Base_Damage * 0.15f);
+            BeastDamageBonus = Mathf.FloorToInt(Base_Damage * 0.15f);
         }
 
         if (BeastBonus2 == true)
         {
-            DamageBonus2 = Mathf.FloorToInt(Base_Damage * 0.30f);
+            BeastDamageBonus = Mathf.FloorToInt(Base_Damage * 0.30f);
         }
 
         if (BeastBonus3 == true)
         {
-            DamageBonus2 = Mathf.FloorToInt(Base_Damage * 0.45f);
+            BeastDamageBonus = Mathf.FloorToInt(Base_Damage * 0.45f);
         }
 
         if(WarriorBonus1 ==true && Class == "Warrior")
@@ -1333,23 +1333,23 @@ public class ChessLogic : MonoBehaviour {
         {
             // The negative value lowers this piece's damage by 10% or 20% of base, and both tiers
             // add together.
-            Damage2Bonus -=Mathf.FloorToInt(Base_Damage*  0.1f);
+            HumanDamageBonus -=Mathf.FloorToInt(Base_Damage*  0.1f);
         }
 
         if (HumanBonus2 == true)
         {
-            Damage2Bonus -= Mathf.FloorToInt(Base_Damage * 0.2f);
+            HumanDamageBonus -= Mathf.FloorToInt(Base_Damage * 0.2f);
         }
 
 
         if (HunterBonus1==true && Class == "Hunter")
         {
-            DamageBonus = 25;
+            HunterDamageBonus = 25;
         }
 
         if(HunterBonus2==true&& Class == "Hunter")
         {
-            DamageBonus = 60;
+            HunterDamageBonus = 60;
         }
 
         if (ElfBonus1 == true && Race == "Elf" )
@@ -1370,7 +1370,7 @@ public class ChessLogic : MonoBehaviour {
 
         if(DemonBonus1==true && Race == "Demon")
         {
-            DamageBonus3 =  Mathf.FloorToInt (Base_Damage * 0.5f);
+            DemonDamageBonus =  Mathf.FloorToInt (Base_Damage * 0.5f);
         }
 
         // DemonBonus2 cancels the demon damage bonus. The DemonHunter checks further down run
@@ -1378,7 +1378,7 @@ public class ChessLogic : MonoBehaviour {
         // DemonHunterBonus2 is set.
         if(DemonBonus2==true)
         {
-            DamageBonus3 = 0;
+            DemonDamageBonus = 0;
         }
 
         if(WarlockBonus1 == true)
@@ -1426,12 +1426,12 @@ public class ChessLogic : MonoBehaviour {
 
         if(DemonHunterBonus2==true && Race == "Demon")
         {
-            DamageBonus3 = 0;
+            DemonDamageBonus = 0;
         }
 
         if (DemonHunterBonus1 == true && Race == "Demon")
         {
-            DamageBonus3 = Mathf.FloorToInt(Base_Damage * 0.5f);
+            DemonDamageBonus = Mathf.FloorToInt(Base_Damage * 0.5f);
         }
 
 
@@ -1489,7 +1489,7 @@ public class ChessLogic : MonoBehaviour {
         Hp = MaxHp;
         // All damage parts are computed from Base_Damage, not from each other. With base 100,
         // Beast2 (+30), Hunter1 (+25) and Human1 (−10) give 145.
-        Damage = Base_Damage + DamageBonus + DamageBonus2+ DamageBonus3+ Damage2Bonus;
+        Damage = Base_Damage + HunterDamageBonus + BeastDamageBonus+ DemonDamageBonus+ HumanDamageBonus;
 
     }
 }

@@ -38,7 +38,7 @@ public class ChessPopVidget : MonoBehaviour
     private int Undead;
     private int Satyr;
     
-    private int Assain;
+    private int Assasin;
     private int DemonHunter;
     private int Druid;
     private int Hunter;
@@ -130,7 +130,7 @@ public class ChessPopVidget : MonoBehaviour
         Undead = 0;
         Satyr = 0;
 
-        Assain = 0;
+        Assasin = 0;
         DemonHunter = 0;
         Druid = 0;
         Hunter = 0;
@@ -190,7 +190,7 @@ public class ChessPopVidget : MonoBehaviour
             Orc++;
         }
         
-        //Golbin
+        //Goblin
         if (Logic.GoblinBonus1 && Logic.Race == "Goblin")
         {
             Goblin++;
@@ -373,15 +373,15 @@ public class ChessPopVidget : MonoBehaviour
         //Assasin
         if (Logic.AssasinBonus1 && Logic.Class == "Assasin")
         {
-            Assain++;
+            Assasin++;
         }
         if (Logic.AssasinBonus2 && Logic.Class == "Assasin")
         {
-            Assain++;
+            Assasin++;
         }
         if (Logic.AssasinBonus3 && Logic.Class == "Assasin")
         {
-            Assain++;
+            Assasin++;
         }
         
         //Knight
@@ -491,7 +491,7 @@ public class ChessPopVidget : MonoBehaviour
             Iterator++;
         }
         // Assasin
-        if (Assain > 0)
+        if (Assasin > 0)
         {
             ArrayOfEffectPics[Iterator].sprite = Data.Classses_pics[0];
             Iterator++;

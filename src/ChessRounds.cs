@@ -127,11 +127,11 @@ public class ChessRounds : MonoBehaviour
         }
         MainPop.FormVidget();
 
-        bool WePLayer = false;
-        bool EnCapt = false;
+        bool PlayerAlive = false;
+        bool EnemyAlive = false;
         if (Gameplay.Hp > 0)
         {
-            WePLayer = true;
+            PlayerAlive = true;
         }
         else
         {
@@ -140,7 +140,7 @@ public class ChessRounds : MonoBehaviour
 
         if (Enemy.Hp > 0)
         {
-            EnCapt = true;
+            EnemyAlive = true;
         }
         else
         {
@@ -148,7 +148,7 @@ public class ChessRounds : MonoBehaviour
         }
 
         // The next round only begins while both sides have Hp left.
-        if (WePLayer && EnCapt)
+        if (PlayerAlive && EnemyAlive)
         {
             Show.BeginningOfRound();
         }
