@@ -832,7 +832,7 @@ public class ChessEnemyAI : MonoBehaviour
     {
         bool Passes = true;
         float Dice = Random.Range(0f, 1f);
-        float Value = ((float)Gameplay.ChessPool[_Index] / (float)Gameplay.ChessPoolMax[_Index]);
+        float Value = (float)Gameplay.ChessPool[_Index] / Gameplay.ChessPoolMax[_Index];
         
         if (Dice < Value)
         {

@@ -216,7 +216,7 @@ public class ChessGameplay : MonoBehaviour
     {
         bool Passes = true;
         float Dice = Random.Range(0f, 1f);
-        float Value = ((float)ChessPool[_Index] / (float)ChessPoolMax[_Index]);
+        float Value = (float)ChessPool[_Index] / ChessPoolMax[_Index];
         if (Dice < Value)
         {
             Passes = true;

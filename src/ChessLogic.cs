@@ -155,7 +155,7 @@ public class ChessLogic : MonoBehaviour {
 
             // This is a float division. MaxHp must be non-zero or the bar value becomes NaN or
             // infinity.
-            MyHp.prograess =(float)Hp /(float)MaxHp;
+            MyHp.prograess = (float)Hp / MaxHp;
             MyHp.MaxHp = MaxHp;
 
             TimerToCheckTarget -= Time.deltaTime;
@@ -788,7 +788,7 @@ public class ChessLogic : MonoBehaviour {
     {
         if(Target != null)
         {
-            int AttDamage =(int) Damage;
+            int AttDamage = Damage;
 
 
             bool IsCrit = false;
@@ -831,13 +831,13 @@ public class ChessLogic : MonoBehaviour {
                 // Two blendable tweens are stacked: a flat slide across the full distance, and a
                 // 0.3 rise that yo-yos back over the same total time. Together they produce a hop.
                 // Assassins take 0.8 s instead of 0.5 s.
-                transform.transform.DOBlendableMoveBy(MoveDistance, 0.5f, false);
-                transform.transform.DOBlendableMoveBy(new Vector3(0, 0.3f, 0), 0.25f, false).SetLoops(2, LoopType.Yoyo);
+                transform.DOBlendableMoveBy(MoveDistance, 0.5f, false);
+                transform.DOBlendableMoveBy(new Vector3(0, 0.3f, 0), 0.25f, false).SetLoops(2, LoopType.Yoyo);
             }
             else
             {
-                transform.transform.DOBlendableMoveBy(MoveDistance, 0.8f, false);
-                transform.transform.DOBlendableMoveBy(new Vector3(0, 0.3f, 0), 0.4f, false).SetLoops(2, LoopType.Yoyo);
+                transform.DOBlendableMoveBy(MoveDistance, 0.8f, false);
+                transform.DOBlendableMoveBy(new Vector3(0, 0.3f, 0), 0.4f, false).SetLoops(2, LoopType.Yoyo);
             }
             
 
@@ -1233,7 +1233,6 @@ public class ChessLogic : MonoBehaviour {
         
 
         int ArmorBonus = 0;
-        int HealthBonus = 0;
         int HumanDamageBonus = 0;
 
 

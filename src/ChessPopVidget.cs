@@ -80,7 +80,7 @@ public class ChessPopVidget : MonoBehaviour
         Portrait.sprite = Data.Sprite[TargetLogic.ChessID];
         AbilityPic.sprite = Data.Abilities[TargetLogic.ChessID];
         T_AbilityText.text = Data.SkillText[TargetLogic.ChessID];
-        T_Name.text = Data.Name[TargetLogic.ChessID].ToString();
+        T_Name.text = Data.Name[TargetLogic.ChessID];
         T_Regen.text = TargetLogic.HpRegen.ToString();
         // Tier 1 maps to TierSprites[0]; a tier of 0 or one above the sprite count throws.
         TierPic.sprite = TierSprites[TargetLogic.Tier - 1];
@@ -94,10 +94,10 @@ public class ChessPopVidget : MonoBehaviour
         T_AttackTime.text = TargetLogic.AttackTime.ToString();
         T_Armor.text = TargetLogic.Armor.ToString();
         T_PhysResist.text = TargetLogic.PhysResist.ToString() + "%";
-        T_Class.text = Data.Class1[TargetLogic.ChessID].ToString();
-        T_Race.text = Data.Race1[TargetLogic.ChessID].ToString();
-        T_ClassText.text = Data.ClassText[TargetLogic.ChessID].ToString();
-        T_RaceText.text = Data.RaceText[TargetLogic.ChessID].ToString();
+        T_Class.text = Data.Class1[TargetLogic.ChessID];
+        T_Race.text = Data.Race1[TargetLogic.ChessID];
+        T_ClassText.text = Data.ClassText[TargetLogic.ChessID];
+        T_RaceText.text = Data.RaceText[TargetLogic.ChessID];
 
         RacePic.sprite = Data.ConcreteRace[TargetLogic.ChessID];
         ClassPic.sprite = Data.ConcreteClass[TargetLogic.ChessID];
