@@ -871,9 +871,9 @@ public class ChessLogic : MonoBehaviour {
     {
         int CalcDamage = _Damage;
 
-        if(CheckIfBlocked()==false)
+        if(CheckIfNotBlocked()==false)
         {
-            // CheckIfBlocked returns false when the block roll succeeds, so a blocked hit is
+            // CheckIfNotBlocked returns false when the block roll succeeds, so a blocked hit is
             // halved here. The division is integer, so 7 becomes 3. Magic damage skips both
             // evasion and armour.
             CalcDamage = Mathf.FloorToInt(CalcDamage  / 2);
@@ -891,14 +891,14 @@ public class ChessLogic : MonoBehaviour {
 
     public void GetDamage(int _Damage)
     {
-        if (CheckIfEvaded() == true)
+        if (CheckIfHit() == true)
         {
-            // The evasion check runs first because CheckIfEvaded returns true when the hit lands
-            // and false on a miss. PhysResist is a whole-number percent, so 100 damage against 37
+            // The evasion check runs first: CheckIfHit returns true when the hit lands and false
+            // on a miss. PhysResist is a whole-number percent, so 100 damage against 37
             // resist gives 63. The int cast truncates toward zero.
             int CalcDamage =(int)(_Damage * ((100 - PhysResist) / 100));
 
-            if (CheckIfBlocked() == false)
+            if (CheckIfNotBlocked() == false)
             {
                 CalcDamage = Mathf.FloorToInt(CalcDamage  / 2);
             }
@@ -915,7 +915,7 @@ public class ChessLogic : MonoBehaviour {
             
     }
 
-    bool CheckIfEvaded()
+    bool CheckIfHit()
     {
         bool ReturnValue = true;
 
@@ -933,7 +933,7 @@ public class ChessLogic : MonoBehaviour {
         return ReturnValue;
     }
 
-    bool CheckIfBlocked()
+    bool CheckIfNotBlocked()
     {
         bool ReturnValue = true;
 
