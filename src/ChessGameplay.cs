@@ -100,14 +100,14 @@ public class ChessGameplay : MonoBehaviour
 
     private void Update()
     {
-        int a = 0;
+        int ExpInLevel = 0;
         // Exp within the current level, shown against the span to the next threshold. This needs
         // Level+1 inside ExpLevels.
-        a = Exp - ExpLevels[Level];
+        ExpInLevel = Exp - ExpLevels[Level];
 
         T_HP.text = Hp.ToString();
         T_Level.text = "Level " + Level.ToString();
-        T_Exp.text = "( " + a + " / " + (ExpLevels[Level + 1] -ExpLevels[Level]).ToString() + " )";
+        T_Exp.text = "( " + ExpInLevel + " / " + (ExpLevels[Level + 1] -ExpLevels[Level]).ToString() + " )";
         T_Gold.text = Gold.ToString() + " $";
         T_Chess.text = Field.Slots + " / " + Level.ToString();
         // Red marks more units on the field than the level allows.

@@ -802,9 +802,9 @@ public class ChessLogic : MonoBehaviour {
                 print(AttDamage);
             }
 
-            GameObject a = Instantiate(Projectile);
-            a.transform.position = new Vector3(this.transform.position.x, this.transform.position.y+0.1f, this.transform.position.z);
-            a.GetComponent<ChessProjectile>().FlyAndDamage(AttDamage, Target, IsCrit);
+            GameObject Shot = Instantiate(Projectile);
+            Shot.transform.position = new Vector3(this.transform.position.x, this.transform.position.y+0.1f, this.transform.position.z);
+            Shot.GetComponent<ChessProjectile>().FlyAndDamage(AttDamage, Target, IsCrit);
             // Lifesteal heals as the projectile is launched, not when it lands, and it is paid
             // even if the target later evades or blocks. Hp is not capped here; the next regen
             // tick in Update brings it back to MaxHp.
@@ -924,9 +924,9 @@ public class ChessLogic : MonoBehaviour {
         if (Random.Range(1, 100) <= Evasion)
         {
             ReturnValue = false;
-            GameObject a = Instantiate(MissBlock);
-            a.transform.position = this.transform.position;
-            a.GetComponent<ShowSomeDamage>().ActivateCrit("Miss", new Color(1f, 1f, 1f), this.transform.position);
+            GameObject Popup = Instantiate(MissBlock);
+            Popup.transform.position = this.transform.position;
+            Popup.GetComponent<ShowSomeDamage>().ActivateCrit("Miss", new Color(1f, 1f, 1f), this.transform.position);
         }
 
 
@@ -941,9 +941,9 @@ public class ChessLogic : MonoBehaviour {
         {
             ReturnValue = false;
 
-            GameObject a = Instantiate(MissBlock);
-            a.transform.position = this.transform.position;
-            a.GetComponent<ShowSomeDamage>().ActivateCrit("Block", new Color(1f, 1f, 1f), this.transform.position);
+            GameObject Popup = Instantiate(MissBlock);
+            Popup.transform.position = this.transform.position;
+            Popup.GetComponent<ShowSomeDamage>().ActivateCrit("Block", new Color(1f, 1f, 1f), this.transform.position);
         }
 
         return ReturnValue;

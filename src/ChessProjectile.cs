@@ -8,7 +8,7 @@ using DG.Tweening;
 public class ChessProjectile : MonoBehaviour
 {
     public int Damage;
-    private ChessLogic Trgt;
+    private ChessLogic TargetLogic;
     private int DMG;
     public ParticleSystem Parts;
     private bool Proc;
@@ -25,7 +25,7 @@ public class ChessProjectile : MonoBehaviour
         // target.
         transform.DOLocalMove(Target.transform.position, Random.Range(0.3f, 0.4f)).OnComplete(Finish).SetEase(Ease.InCubic);
         transform.eulerAngles = new Vector3(-90, 0, 0);
-        Trgt = Target;
+        TargetLogic = Target;
         DMG = Damage;
         Proc = ProcCrit;
     }
@@ -33,15 +33,15 @@ public class ChessProjectile : MonoBehaviour
     public void Finish()
     {
         // Deals no damage if the target was destroyed during the flight.
-        if (Trgt != null)
+        if (TargetLogic != null)
         {
-            Trgt.GetDamage(DMG);
+            TargetLogic.GetDamage(DMG);
         }
         if (Proc)
         {
-            GameObject cri = Instantiate(CritNum);
-            cri.transform.position = transform.position;
-            cri.GetComponent<ShowSomeDamage>().ActivateCrit(DMG.ToString(), new Color(1f, 0f, 0f), transform.position);
+            GameObject CritPopup = Instantiate(CritNum);
+            CritPopup.transform.position = transform.position;
+            CritPopup.GetComponent<ShowSomeDamage>().ActivateCrit(DMG.ToString(), new Color(1f, 0f, 0f), transform.position);
         }
         Parts.Play();
         // The mesh is hidden at once, but the object lives for 0.3 more seconds so the particle
